@@ -115,7 +115,7 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
         ddlNodeGroup.DataBind();
         if (this.MultiView1.ActiveViewIndex == 1 ||this.MultiView1.ActiveViewIndex == 2)
         {
-            hdnProfileID.Value = getProfileID(g_NodeGroupID).ToString();
+            hdnProfileID.Value = getProfileID(getNodeGroupID()).ToString();
             displaySetPointValue(hdnProfileID.Value);
         }
         else
