@@ -17,7 +17,7 @@ stop() {
 [ "$1" = stop ] && { stop; exit 0; }
 
 missing=""
-for p in mono-devel mono-fastcgi-server4 nginx-light postgresql; do
+for p in mono-devel mono-fastcgi-server4 nginx-light postgresql curl; do
     dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"
 done
 if [ -n "$missing" ]; then
