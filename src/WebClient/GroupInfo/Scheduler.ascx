@@ -3,7 +3,7 @@
 <%@ Register Src="~/UserControls/WPT_DisplayMessage.ascx" TagPrefix="uc" TagName="DisplayMessage" %>
 <%@ Register TagPrefix="wc" Namespace="WebClient" %>
 <%@ Register Assembly="AjaxControlToolkit" Namespace="AjaxControlToolkit" TagPrefix="ajaxToolkit" %>
-<asp:Menu ID="Menu1" runat="server" Orientation="Horizontal" OnMenuItemClick="Menu1_MenuItemClick" StaticMenuItemStyle-HorizontalPadding="8">
+<asp:Menu ID="Menu1" runat="server" Orientation="Horizontal" RenderingMode="Table" OnMenuItemClick="Menu1_MenuItemClick" StaticMenuItemStyle-HorizontalPadding="8">
     <Items>
         <asp:MenuItem Text="Node Group Settings" Value="0" />
         <asp:MenuItem Text="Week Day Schedule" Value="1" />
