@@ -62,7 +62,7 @@ public class WPT_BusinessLayer
 
     /// <summary>
     /// Creates (profile ID "0") or updates a profile and replaces its set points.
-    /// A group has one week day and one week end profile; a special day's date is SpecialDay, one a date.
+    /// A group has one week day and one week end profile; a special day's date is SpecialDay, one special day a date.
     /// </summary>
     /// <returns>bool: false with the reason in ErrorMessage</returns>
     public bool UpdateProfile(string strProfileID, string strProfileName, int intProfileType, int intNodeGroupID, DateTime[] arrSetPointTime, string[] arrSetPointTemp, string strUserID)
