@@ -253,6 +253,10 @@ namespace WebClient.Tests
             page.Click("Button1", "DB_Occupied_Cool_Above_TextBox", "24", "DB_Occupied_Heat_below_TextBox", "20");
             Assert.Equal("Successfully Updated.", page.Alert);
             Assert.Equal("71 7", GroupRow(2, "OccupiedDBTemp, OccupiedDBSpan"));
+
+            Database.Execute("UPDATE NodeGroup SET UnoccupiedDBTemp = NULL WHERE NodeGroupID = 2");
+            page = new SchedulerPage(true).SelectGroup(2);
+            Assert.Equal("24 20", page.Value("DB_Occupied_Cool_Above_TextBox") + " " + page.Value("DB_Occupied_Heat_below_TextBox"));
         }
 
         [Fact]

@@ -727,7 +727,7 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
                 DB_Unoccupied_Heat_below_TextBox.Text = (int.Parse(DB_Unoccupied_Cool_Above_TextBox.Text) - intdbUnOccupancySpan).ToString();
                 if (Session["TempUnitF"].ToString() == "0")
                 {
-                    intdbUnOccupancy = (int)Math.Round((int.Parse(table.Rows[0]["UnoccupiedDBTemp"].ToString()) - 32) / 1.8);
+                    intdbUnOccupancy = (int)Math.Round((intdbUnOccupancy - 32) / 1.8);
                     string strOccCoolToDisplay = DB_Occupied_Cool_Above_TextBox.Text;
                     string strOccHeatToDisplay = DB_Occupied_Heat_below_TextBox.Text;
                     string strUnOccCoolToDisplay = DB_Unoccupied_Cool_Above_TextBox.Text;
