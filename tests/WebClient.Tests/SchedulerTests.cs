@@ -172,6 +172,12 @@ namespace WebClient.Tests
             Assert.Equal("Successfully Updated.", page.Alert);
             Assert.Equal("72 80 f", GroupRow(1, "OccupancyTemp, UnOccupancyTemp, IsToDEnabled"));
             Assert.Equal(0L, Database.Scalar("SELECT COUNT(*) FROM Node WHERE OccState <> 0"));
+
+            // a store that fails is reported as failed, for each group type
+            Database.Execute("REVOKE UPDATE ON NodeGroup FROM webclient");
+            Assert.StartsWith("Failed to Update.", page.Click("btnUpdateSetPoint").Alert + page.Error);
+            Assert.StartsWith("Failed to Update.", page.SelectGroup(2).Click("Button1").Alert + page.Error);
+            Assert.StartsWith("Failed to Update.", page.SelectGroup(3).Click("Button2").Alert + page.Error);
         }
 
         [Fact]

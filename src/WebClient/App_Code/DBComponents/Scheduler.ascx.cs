@@ -452,7 +452,8 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
             if (intIsToDEnabled == 0)
             {
                 bool isOccupancyUpdate = UpdateNodeOccState(g_NodeGroupID, intIsToDEnabled);
-                UpdateScheduleSetPoint();
+                if (!UpdateScheduleSetPoint())
+                    return;
                 if (isOccupancyUpdate)
                 {
                     objWPT_DisplayMessage.Message = "Successfully Updated.";
@@ -582,7 +583,8 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
             if (intIsToDEnabled_DB == 0)
             {
                 bool isOccupancyUpdate = UpdateNodeOccState(g_NodeGroupID, intIsToDEnabled_DB);
-                UpdateScheduleSetPoint();
+                if (!UpdateScheduleSetPoint())
+                    return;
                 if (isOccupancyUpdate)
                 {
                     objWPT_DisplayMessage.Message = "Successfully Updated.";
@@ -1220,7 +1222,8 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
             if (intIsToDEnabled_DB == 0)
             {
                 bool isOccupancyUpdate = UpdateNodeOccState(g_NodeGroupID, intIsToDEnabled_DB);
-                UpdateScheduleSetPoint();
+                if (!UpdateScheduleSetPoint())
+                    return;
                 if (isOccupancyUpdate)
                 {
                     objWPT_DisplayMessage.Message = "Successfully Updated.";
@@ -1281,13 +1284,14 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
     {
         UpdateScheduleSetPoint();
     }
-    private void UpdateScheduleSetPoint()
+    private bool UpdateScheduleSetPoint()
     {
         string strNodeGroupType = ddlNodeGroup.SelectedValue.Split(';')[1];
         g_NodeGroupID = getNodeGroupID();
 
         objWPT_DisplayMessage.Log("Enter UpdateScheduleSetPoint()", "", "Scheduler.ascx.cs");
         string strErrMessage = "";
+        bool bResult = false;
         try
         {
             if (strNodeGroupType == "DB_GROUP")
@@ -1319,6 +1323,7 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
 
                 if (objDBComponent.UpdateNodeGroupSetPoint_DB(g_NodeGroupID, (int)intOccupancyToSet, (int)intUnOccupancyToSet, Session["UserID"].ToString(), intIsToDEnabled_DB, ref strErrMessage, (int)dblOccupancyHeatToSet, (int)dblUnoccupancyHeatToSet))
                 {
+                    bResult = true;
                     objWPT_DisplayMessage.Message = "Successfully Updated.";
                     objWPT_DisplayMessage.DisplayMessageBox();
                     objWPT_DisplayMessage.Visible = false;
@@ -1368,6 +1373,7 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
                 strErrMessage = "";
                 if (objDBComponent.UpdateNodeGroupSetPoint_Mixed(g_NodeGroupID, (int)WPT_OccToSet, (int)WPT_UnOccToSet, Session["UserID"].ToString(), intIsToDEnabled_DB, ref strErrMessage, (int)dblDBOccToSet, (int)dblDBUnOccToSet, (int)intDBOccupancyToSet, (int)intDBUnOccupancyToSet))
                 {
+                    bResult = true;
                     objWPT_DisplayMessage.Message = "Successfully Updated.";
                     objWPT_DisplayMessage.DisplayMessageBox();
                     objWPT_DisplayMessage.Visible = false;
@@ -1404,6 +1410,7 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
                 strErrMessage = "";
                 if (objDBComponent.UpdateNodeGroupSetPoint(g_NodeGroupID, intOccupancyToSet, intUnOccupancyToSet, Session["UserID"].ToString(), intIsToDEnabled, ref strErrMessage))
                 {
+                    bResult = true;
                     objWPT_DisplayMessage.Message = "Successfully Updated.";
                     objWPT_DisplayMessage.DisplayMessageBox();
                     objWPT_DisplayMessage.Visible = false;
@@ -1423,6 +1430,7 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
             displayException(ex);
             objWPT_DisplayMessage.Log("Exception in UpdateScheduleSetPoint()-" + ex.Message.ToString(), "", "Scheduler.ascx.cs");
         }
+        return bResult;
     }
 
 }
