@@ -44,7 +44,7 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
             ddlNodeGroup.DataBind();
             if (ddlNodeGroup.Items.Count > 0)
             {
-                if (ddlNodeGroup.SelectedValue.ToString().Length > 2)
+                if (ddlNodeGroup.SelectedValue.Length > 2)
                     this.UpdateUI(ddlNodeGroup.SelectedValue.Split(';')[1]);
                 
             }
@@ -100,7 +100,7 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
         this.objWPT_DisplayMessage.Visible = false;
         if (ddlNodeGroup.Items.Count > 0)
         {
-            if (ddlNodeGroup.SelectedValue.ToString().Length > 2)
+            if (ddlNodeGroup.SelectedValue.Length > 2)
                 this.UpdateUI(ddlNodeGroup.SelectedValue.Split(';')[1]);
             
         }
@@ -296,7 +296,7 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
     {
         int profileID = Convert.ToInt32(gvSpecialDay.SelectedDataKey.Value.ToString());
 
-        string strRemarks = gvSpecialDay.SelectedRow.Cells[2].Text.ToString();
+        string strRemarks = gvSpecialDay.SelectedRow.Cells[2].Text;
         DateTime specialDay = DateTime.Parse(gvSpecialDay.SelectedRow.Cells[3].Text);
 
         hdnProfileID.Value = profileID.ToString();
@@ -434,14 +434,14 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
                 intIsToDEnabled = 1;
             }
             string errMsg = "";
-            if (!(objBusinessLayer.ValidateWPTToFixLimits(txtOccupancy.Text.ToString(), ref errMsg, false)))
+            if (!(objBusinessLayer.ValidateWPTToFixLimits(txtOccupancy.Text, ref errMsg, false)))
             {
                 objWPT_DisplayMessage.Message = "Failed to update. " + errMsg;
                 objWPT_DisplayMessage.DisplayError();
                 objWPT_DisplayMessage.Visible = true;
                 return;
             }
-            if (!(objBusinessLayer.ValidateWPTToFixLimits(txtUnOccupancy.Text.ToString(), ref errMsg, false)))
+            if (!(objBusinessLayer.ValidateWPTToFixLimits(txtUnOccupancy.Text, ref errMsg, false)))
             {
                 objWPT_DisplayMessage.Message = "Failed to update. " + errMsg;
                 objWPT_DisplayMessage.DisplayError();
@@ -471,7 +471,7 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
             }
             else
             {
-                if (objBusinessLayer.ValidateSetTemp(g_NodeGroupID, txtOccupancy.Text.ToString(), ref errMsg) && objBusinessLayer.ValidateSetTemp(g_NodeGroupID, txtUnOccupancy.Text.ToString(), ref errMsg))
+                if (objBusinessLayer.ValidateSetTemp(g_NodeGroupID, txtOccupancy.Text, ref errMsg) && objBusinessLayer.ValidateSetTemp(g_NodeGroupID, txtUnOccupancy.Text, ref errMsg))
                 {
                     UpdateScheduleSetPoint();
                 }
@@ -548,14 +548,14 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
             {
                 string strOccCoolToSet = DB_Occupied_Cool_Above_TextBox.Text;
                 string strOccHeatToSet = DB_Occupied_Heat_below_TextBox.Text;
-                int intOccCoolToSet = (int)(Math.Round(int.Parse(strOccCoolToSet.ToString()) * 1.8));
-                int intOccHeatToSet = (int)(Math.Round(int.Parse(strOccHeatToSet.ToString()) * 1.8));
+                int intOccCoolToSet = (int)(Math.Round(int.Parse(strOccCoolToSet) * 1.8));
+                int intOccHeatToSet = (int)(Math.Round(int.Parse(strOccHeatToSet) * 1.8));
                 int intOccupancyToSet = (intOccCoolToSet + 32 + (intOccHeatToSet + 32)) / 2;
 
                 string strUnOccCoolToSet = DB_Unoccupied_Cool_Above_TextBox.Text;
                 string strUnOccHeatToSet = DB_Unoccupied_Heat_below_TextBox.Text;
-                int intUnOccCoolToSet = (int)(Math.Round(int.Parse(strUnOccCoolToSet.ToString()) * 1.8));
-                int intUnOccHeatToSet = (int)(Math.Round(int.Parse(strUnOccHeatToSet.ToString()) * 1.8));
+                int intUnOccCoolToSet = (int)(Math.Round(int.Parse(strUnOccCoolToSet) * 1.8));
+                int intUnOccHeatToSet = (int)(Math.Round(int.Parse(strUnOccHeatToSet) * 1.8));
                 int intUnOccupancyToSet = (intUnOccCoolToSet + 32 + (intUnOccHeatToSet + 32)) / 2;
             }
 
@@ -735,10 +735,10 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
                     string strUnOccCoolToDisplay = DB_Unoccupied_Cool_Above_TextBox.Text;
                     string strUnOccHeatToDisplay = DB_Unoccupied_Heat_below_TextBox.Text;
 
-                    DB_Occupied_Cool_Above_TextBox.Text = ((int)(Math.Round((int.Parse(strOccCoolToDisplay.ToString()) - 32) / 1.8))).ToString();
-                    DB_Occupied_Heat_below_TextBox.Text = ((int)(Math.Round((int.Parse(strOccHeatToDisplay.ToString()) - 32) / 1.8))).ToString();
-                    DB_Unoccupied_Cool_Above_TextBox.Text = ((int)(Math.Round((int.Parse(strUnOccCoolToDisplay.ToString()) - 32) / 1.8))).ToString();
-                    DB_Unoccupied_Heat_below_TextBox.Text = ((int)(Math.Round((int.Parse(strUnOccHeatToDisplay.ToString()) - 32) / 1.8))).ToString();
+                    DB_Occupied_Cool_Above_TextBox.Text = ((int)(Math.Round((int.Parse(strOccCoolToDisplay) - 32) / 1.8))).ToString();
+                    DB_Occupied_Heat_below_TextBox.Text = ((int)(Math.Round((int.Parse(strOccHeatToDisplay) - 32) / 1.8))).ToString();
+                    DB_Unoccupied_Cool_Above_TextBox.Text = ((int)(Math.Round((int.Parse(strUnOccCoolToDisplay) - 32) / 1.8))).ToString();
+                    DB_Unoccupied_Heat_below_TextBox.Text = ((int)(Math.Round((int.Parse(strUnOccHeatToDisplay) - 32) / 1.8))).ToString();
                 }
 
                 if (!table.Rows[0].IsNull("IsToDEnabled") && bool.Parse(table.Rows[0]["IsToDEnabled"].ToString()) == true)
@@ -774,10 +774,10 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
                     string strUnOccCoolToDisplay = WPT_DB_Unoccupied_Cool_Above_TextBox.Text;
                     string strUnOccHeatToDisplay = WPT_DB_Unoccupied_Heat_below_TextBox.Text;
 
-                    WPT_DB_Occupied_Cool_Above_TextBox.Text = ((int)(Math.Round((int.Parse(strOccCoolToDisplay.ToString()) - 32) / 1.8))).ToString();
-                    WPT_DB_Occupied_Heat_below_TextBox.Text = ((int)(Math.Round((int.Parse(strOccHeatToDisplay.ToString()) - 32) / 1.8))).ToString();
-                    WPT_DB_Unoccupied_Cool_Above_TextBox.Text = ((int)(Math.Round((int.Parse(strUnOccCoolToDisplay.ToString()) - 32) / 1.8))).ToString();
-                    WPT_DB_Unoccupied_Heat_below_TextBox.Text = ((int)(Math.Round((int.Parse(strUnOccHeatToDisplay.ToString()) - 32) / 1.8))).ToString();
+                    WPT_DB_Occupied_Cool_Above_TextBox.Text = ((int)(Math.Round((int.Parse(strOccCoolToDisplay) - 32) / 1.8))).ToString();
+                    WPT_DB_Occupied_Heat_below_TextBox.Text = ((int)(Math.Round((int.Parse(strOccHeatToDisplay) - 32) / 1.8))).ToString();
+                    WPT_DB_Unoccupied_Cool_Above_TextBox.Text = ((int)(Math.Round((int.Parse(strUnOccCoolToDisplay) - 32) / 1.8))).ToString();
+                    WPT_DB_Unoccupied_Heat_below_TextBox.Text = ((int)(Math.Round((int.Parse(strUnOccHeatToDisplay) - 32) / 1.8))).ToString();
                 }
 
                 if (!table.Rows[0].IsNull("OccupancyTemp"))
@@ -1173,14 +1173,14 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
             {
                 string strDBOccCoolToSet = WPT_DB_Occupied_Cool_Above_TextBox.Text;
                 string strDBOccHeatToSet = WPT_DB_Occupied_Heat_below_TextBox.Text;
-                int intDBOccCoolToSet = (int)(Math.Round(int.Parse(strDBOccCoolToSet.ToString()) * 1.8));
-                int intDBOccHeatToSet = (int)(Math.Round(int.Parse(strDBOccHeatToSet.ToString()) *1.8));
+                int intDBOccCoolToSet = (int)(Math.Round(int.Parse(strDBOccCoolToSet) * 1.8));
+                int intDBOccHeatToSet = (int)(Math.Round(int.Parse(strDBOccHeatToSet) *1.8));
                 int intDBOccupancyToSet = (intDBOccCoolToSet + 32 + (intDBOccHeatToSet + 32)) / 2;
 
                 string strDBUnOccCoolToSet = WPT_DB_Unoccupied_Cool_Above_TextBox.Text;
                 string strDBUnOccHeatToSet = WPT_DB_Unoccupied_Heat_below_TextBox.Text;
-                int intDBUnOccCoolToSet = (int)(Math.Round(int.Parse(strDBUnOccCoolToSet.ToString()) * 1.8));
-                int intDBUnOccHeatToSet = (int)(Math.Round(int.Parse(strDBUnOccHeatToSet.ToString()) * 1.8));
+                int intDBUnOccCoolToSet = (int)(Math.Round(int.Parse(strDBUnOccCoolToSet) * 1.8));
+                int intDBUnOccHeatToSet = (int)(Math.Round(int.Parse(strDBUnOccHeatToSet) * 1.8));
                 int intDBUnOccupancyToSet = (intDBUnOccCoolToSet + 32 + (intDBUnOccHeatToSet + 32)) / 2;
             }
 
@@ -1204,14 +1204,14 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
                 objWPT_DisplayMessage.Visible = true;
                 return;
             }
-            if (!(objBusinessLayer.ValidateWPTToFixLimits(WPT_Occupied_Setpoint_TextBox.Text.ToString(), ref errMsg, false)))
+            if (!(objBusinessLayer.ValidateWPTToFixLimits(WPT_Occupied_Setpoint_TextBox.Text, ref errMsg, false)))
             {
                 objWPT_DisplayMessage.Message = "Failed to update. " + errMsg;
                 objWPT_DisplayMessage.DisplayError();
                 objWPT_DisplayMessage.Visible = true;
                 return;
             }
-            if (!(objBusinessLayer.ValidateWPTToFixLimits(WPT_Unoccupied_Setpoint_TextBox.Text.ToString(), ref errMsg, false)))
+            if (!(objBusinessLayer.ValidateWPTToFixLimits(WPT_Unoccupied_Setpoint_TextBox.Text, ref errMsg, false)))
             {
                 objWPT_DisplayMessage.Message = "Failed to update. " + errMsg;
                 objWPT_DisplayMessage.DisplayError();
@@ -1244,8 +1244,8 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
                 int intOccupiedSetpointToD = 0;
                 int intUnOccupiedSetpointToD = 0;
 
-                if (objBusinessLayer.ValidateSetTemp(g_NodeGroupID, WPT_Occupied_Setpoint_TextBox.Text.ToString(), ref errMsg) &&
-                    objBusinessLayer.ValidateSetTemp(g_NodeGroupID, WPT_Unoccupied_Setpoint_TextBox.Text.ToString(), ref errMsg) &&
+                if (objBusinessLayer.ValidateSetTemp(g_NodeGroupID, WPT_Occupied_Setpoint_TextBox.Text, ref errMsg) &&
+                    objBusinessLayer.ValidateSetTemp(g_NodeGroupID, WPT_Unoccupied_Setpoint_TextBox.Text, ref errMsg) &&
                     objBusinessLayer.ValidateDBSetpointToLimits(g_NodeGroupID,
                     0,
                     int.Parse(WPT_DB_Occupied_Heat_below_TextBox.Text),
@@ -1307,13 +1307,13 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
                 {
                     string strOccCoolToSet = DB_Occupied_Cool_Above_TextBox.Text;
                     string strOccHeatToSet = DB_Occupied_Heat_below_TextBox.Text;
-                    dblOccupancyHeatToSet = (int)(Math.Round(int.Parse(strOccCoolToSet.ToString()) * 1.8)) + 32 - ((int)(Math.Round(int.Parse(strOccHeatToSet.ToString()) * 1.8)) + 32);
-                    intOccupancyToSet = ((int)(Math.Round(int.Parse(strOccCoolToSet.ToString()) * 1.8)) + 32 + ((int)(Math.Round(int.Parse(strOccHeatToSet.ToString()) * 1.8)) + 32)) / 2;
+                    dblOccupancyHeatToSet = (int)(Math.Round(int.Parse(strOccCoolToSet) * 1.8)) + 32 - ((int)(Math.Round(int.Parse(strOccHeatToSet) * 1.8)) + 32);
+                    intOccupancyToSet = ((int)(Math.Round(int.Parse(strOccCoolToSet) * 1.8)) + 32 + ((int)(Math.Round(int.Parse(strOccHeatToSet) * 1.8)) + 32)) / 2;
 
                     string strUnOccCoolToSet = DB_Unoccupied_Cool_Above_TextBox.Text;
                     string strUnOccHeatToSet = DB_Unoccupied_Heat_below_TextBox.Text;
-                    dblUnoccupancyHeatToSet = (int)(Math.Round(int.Parse(strUnOccCoolToSet.ToString()) * 1.8)) + 32 - ((int)(Math.Round(int.Parse(strUnOccHeatToSet.ToString()) * 1.8)) + 32);
-                    intUnOccupancyToSet = ((int)(Math.Round(int.Parse(strUnOccCoolToSet.ToString()) * 1.8)) + 32 + ((int)(Math.Round(int.Parse(strUnOccHeatToSet.ToString()) * 1.8)) + 32)) / 2;
+                    dblUnoccupancyHeatToSet = (int)(Math.Round(int.Parse(strUnOccCoolToSet) * 1.8)) + 32 - ((int)(Math.Round(int.Parse(strUnOccHeatToSet) * 1.8)) + 32);
+                    intUnOccupancyToSet = ((int)(Math.Round(int.Parse(strUnOccCoolToSet) * 1.8)) + 32 + ((int)(Math.Round(int.Parse(strUnOccHeatToSet) * 1.8)) + 32)) / 2;
                 }
 
                 if (chkIsToDEnabled_DB.Checked)
@@ -1352,13 +1352,13 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
                 {
                     string strDBOccCoolToSet = WPT_DB_Occupied_Cool_Above_TextBox.Text;
                     string strDBOccHeatToSet = WPT_DB_Occupied_Heat_below_TextBox.Text;
-                    dblDBOccToSet = (int)(Math.Round(int.Parse(strDBOccCoolToSet.ToString()) * 1.8)) + 32 - ((int)(Math.Round(int.Parse(strDBOccHeatToSet.ToString()) * 1.8)) + 32);
-                    intDBOccupancyToSet = ((int)(Math.Round(int.Parse(strDBOccCoolToSet.ToString()) * 1.8)) + 32 + ((int)(Math.Round(int.Parse(strDBOccHeatToSet.ToString()) * 1.8)) + 32)) / 2;
+                    dblDBOccToSet = (int)(Math.Round(int.Parse(strDBOccCoolToSet) * 1.8)) + 32 - ((int)(Math.Round(int.Parse(strDBOccHeatToSet) * 1.8)) + 32);
+                    intDBOccupancyToSet = ((int)(Math.Round(int.Parse(strDBOccCoolToSet) * 1.8)) + 32 + ((int)(Math.Round(int.Parse(strDBOccHeatToSet) * 1.8)) + 32)) / 2;
 
                     string strDBUnOccCoolToSet = WPT_DB_Unoccupied_Cool_Above_TextBox.Text;
                     string strDBUnOccHeatToSet = WPT_DB_Unoccupied_Heat_below_TextBox.Text;
-                    dblDBUnOccToSet = (int)(Math.Round(int.Parse(strDBUnOccCoolToSet.ToString()) * 1.8)) + 32 - ((int)(Math.Round(int.Parse(strDBUnOccHeatToSet.ToString()) * 1.8)) + 32);
-                    intDBUnOccupancyToSet = ((int)(Math.Round(int.Parse(strDBUnOccCoolToSet.ToString()) * 1.8)) + 32 + ((int)(Math.Round(int.Parse(strDBUnOccHeatToSet.ToString()) * 1.8)) + 32)) / 2;
+                    dblDBUnOccToSet = (int)(Math.Round(int.Parse(strDBUnOccCoolToSet) * 1.8)) + 32 - ((int)(Math.Round(int.Parse(strDBUnOccHeatToSet) * 1.8)) + 32);
+                    intDBUnOccupancyToSet = ((int)(Math.Round(int.Parse(strDBUnOccCoolToSet) * 1.8)) + 32 + ((int)(Math.Round(int.Parse(strDBUnOccHeatToSet) * 1.8)) + 32)) / 2;
 
                     WPT_OccToSet = (int)(Math.Round(WPT_OccToSet * 1.8)) + 32;
                     WPT_UnOccToSet = (int)(Math.Round(WPT_UnOccToSet * 1.8)) + 32;
@@ -1428,7 +1428,7 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
         catch (Exception ex)
         {
             displayException(ex);
-            objWPT_DisplayMessage.Log("Exception in UpdateScheduleSetPoint()-" + ex.Message.ToString(), "", "Scheduler.ascx.cs");
+            objWPT_DisplayMessage.Log("Exception in UpdateScheduleSetPoint()-" + ex.Message, "", "Scheduler.ascx.cs");
         }
         return bResult;
     }
