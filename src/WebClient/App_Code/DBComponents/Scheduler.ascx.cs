@@ -267,8 +267,8 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
     {
         if (e.Row.RowType == DataControlRowType.DataRow)
         {
-            ImageButton ibtn1 = (ImageButton)e.Row.FindControl("linkbtnDelete");
-            ibtn1.Attributes.Add("onclick", "javascript:return confirm('Are you sure you want to delete this record " +
+            ImageButton ibtnDelete = (ImageButton)e.Row.FindControl("linkbtnDelete");
+            ibtnDelete.Attributes.Add("onclick", "javascript:return confirm('Are you sure you want to delete this record " +
                 HttpUtility.JavaScriptStringEncode(Convert.ToString(DataBinder.Eval(e.Row.DataItem, "ProfileName"))) + "')");
         }
     }
@@ -339,8 +339,8 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
     {
         if (e.Row.RowType == DataControlRowType.DataRow)
         {
-            ImageButton ibtn1 = (ImageButton)e.Row.FindControl("linkbtnDelete");
-            ibtn1.Attributes.Add("onclick", "javascript:return confirm('Are you sure you want to delete this record " +
+            ImageButton ibtnDelete = (ImageButton)e.Row.FindControl("linkbtnDelete");
+            ibtnDelete.Attributes.Add("onclick", "javascript:return confirm('Are you sure you want to delete this record " +
                 HttpUtility.JavaScriptStringEncode(Convert.ToString(DataBinder.Eval(e.Row.DataItem, "Remarks"))) + "')");
         }
 
@@ -540,8 +540,8 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
             double dblOccupancyHeatToSet = Double.Parse(DB_Occupied_Heat_below_TextBox.Text);
             double dblUnoccupancyCoolToSet = Double.Parse(DB_Unoccupied_Cool_Above_TextBox.Text);
             double dblUnoccupancyHeatToSet = Double.Parse(DB_Unoccupied_Heat_below_TextBox.Text);
-            int intoccupancySpanToSet1 = (int)(Math.Truncate((decimal.Parse(DB_Occupied_Cool_Above_TextBox.Text) + decimal.Parse(DB_Occupied_Heat_below_TextBox.Text)) / 2));
-            int intUnoccupancySpanToSet = (int)(Math.Truncate((decimal.Parse(DB_Unoccupied_Cool_Above_TextBox.Text) + decimal.Parse(DB_Unoccupied_Heat_below_TextBox.Text)) / 2));
+            int intOccupancyTempToSet = (int)(Math.Truncate((decimal.Parse(DB_Occupied_Cool_Above_TextBox.Text) + decimal.Parse(DB_Occupied_Heat_below_TextBox.Text)) / 2));
+            int intUnoccupancyTempToSet = (int)(Math.Truncate((decimal.Parse(DB_Unoccupied_Cool_Above_TextBox.Text) + decimal.Parse(DB_Unoccupied_Heat_below_TextBox.Text)) / 2));
 
             /// Changing the C values to F if context has taken F values
             if (Session["TempUnitF"].ToString() == "0")
@@ -922,11 +922,11 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
         DateTime[] arrSetPointTime;
         string[] arrSetPointTemp;
         DataSet ds = objDBComponent.GetProfileSetPointData(intProfileID);
-        int intCatalogSize = ds.Tables[0].Rows.Count;
-        if (intCatalogSize > 0)
+        int intSetPointCount = ds.Tables[0].Rows.Count;
+        if (intSetPointCount > 0)
         {
-            arrSetPointTime = new DateTime[intCatalogSize];
-            arrSetPointTemp = new string[intCatalogSize];
+            arrSetPointTime = new DateTime[intSetPointCount];
+            arrSetPointTemp = new string[intSetPointCount];
             for (int j = 0; j < ds.Tables[0].Rows.Count; j++)
             {
                 arrSetPointTime[j] = (DateTime)(ds.Tables[0].Rows[j]["SetPointTime"]);
@@ -1163,8 +1163,8 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
             double dblOccupancyHeatToSet = double.Parse(WPT_DB_Occupied_Heat_below_TextBox.Text);
             double dblUnoccupancyCoolToSet = Double.Parse(WPT_DB_Unoccupied_Cool_Above_TextBox.Text);
             double dblUnoccupancyHeatToSet = double.Parse(WPT_DB_Unoccupied_Heat_below_TextBox.Text);
-            int intoccupancySpanToSet1 = (int)(Math.Truncate((decimal.Parse(WPT_DB_Occupied_Cool_Above_TextBox.Text) + decimal.Parse(WPT_DB_Occupied_Heat_below_TextBox.Text)) / 2));
-            int intUnoccupancySpanToSet = (int)(Math.Truncate((decimal.Parse(WPT_DB_Unoccupied_Cool_Above_TextBox.Text) + decimal.Parse(WPT_DB_Unoccupied_Heat_below_TextBox.Text)) / 2));
+            int intOccupancyTempToSet = (int)(Math.Truncate((decimal.Parse(WPT_DB_Occupied_Cool_Above_TextBox.Text) + decimal.Parse(WPT_DB_Occupied_Heat_below_TextBox.Text)) / 2));
+            int intUnoccupancyTempToSet = (int)(Math.Truncate((decimal.Parse(WPT_DB_Unoccupied_Cool_Above_TextBox.Text) + decimal.Parse(WPT_DB_Unoccupied_Heat_below_TextBox.Text)) / 2));
             double WPT_OccToSet = Double.Parse(WPT_Occupied_Setpoint_TextBox.Text);
             double WPT_UnOccToSet = double.Parse(WPT_Unoccupied_Setpoint_TextBox.Text);
 
@@ -1297,22 +1297,22 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
             if (strNodeGroupType == "DB_GROUP")
             {
                 int intIsToDEnabled_DB = 0;
-                double dblOccupancyHeatToSet = Double.Parse(DB_Occupied_Cool_Above_TextBox.Text) - Double.Parse(DB_Occupied_Heat_below_TextBox.Text);
-                double dblUnoccupancyHeatToSet = Double.Parse(DB_Unoccupied_Cool_Above_TextBox.Text) - Double.Parse(DB_Unoccupied_Heat_below_TextBox.Text);
-                double intOccupancyToSet = (int)(Math.Truncate((decimal.Parse(DB_Occupied_Cool_Above_TextBox.Text) + decimal.Parse(DB_Occupied_Heat_below_TextBox.Text)) / 2));
-                double intUnOccupancyToSet = (int)(Math.Truncate((decimal.Parse(DB_Unoccupied_Cool_Above_TextBox.Text) + decimal.Parse(DB_Unoccupied_Heat_below_TextBox.Text)) / 2));
+                double dblOccupancySpanToSet = Double.Parse(DB_Occupied_Cool_Above_TextBox.Text) - Double.Parse(DB_Occupied_Heat_below_TextBox.Text);
+                double dblUnoccupancySpanToSet = Double.Parse(DB_Unoccupied_Cool_Above_TextBox.Text) - Double.Parse(DB_Unoccupied_Heat_below_TextBox.Text);
+                int intOccupancyToSet = (int)(Math.Truncate((decimal.Parse(DB_Occupied_Cool_Above_TextBox.Text) + decimal.Parse(DB_Occupied_Heat_below_TextBox.Text)) / 2));
+                int intUnOccupancyToSet = (int)(Math.Truncate((decimal.Parse(DB_Unoccupied_Cool_Above_TextBox.Text) + decimal.Parse(DB_Unoccupied_Heat_below_TextBox.Text)) / 2));
 
                 /// Changing the C values to F if context has taken F values
                 if (Session["TempUnitF"].ToString() == "0")
                 {
                     string strOccCoolToSet = DB_Occupied_Cool_Above_TextBox.Text;
                     string strOccHeatToSet = DB_Occupied_Heat_below_TextBox.Text;
-                    dblOccupancyHeatToSet = (int)(Math.Round(int.Parse(strOccCoolToSet) * 1.8)) + 32 - ((int)(Math.Round(int.Parse(strOccHeatToSet) * 1.8)) + 32);
+                    dblOccupancySpanToSet = (int)(Math.Round(int.Parse(strOccCoolToSet) * 1.8)) + 32 - ((int)(Math.Round(int.Parse(strOccHeatToSet) * 1.8)) + 32);
                     intOccupancyToSet = ((int)(Math.Round(int.Parse(strOccCoolToSet) * 1.8)) + 32 + ((int)(Math.Round(int.Parse(strOccHeatToSet) * 1.8)) + 32)) / 2;
 
                     string strUnOccCoolToSet = DB_Unoccupied_Cool_Above_TextBox.Text;
                     string strUnOccHeatToSet = DB_Unoccupied_Heat_below_TextBox.Text;
-                    dblUnoccupancyHeatToSet = (int)(Math.Round(int.Parse(strUnOccCoolToSet) * 1.8)) + 32 - ((int)(Math.Round(int.Parse(strUnOccHeatToSet) * 1.8)) + 32);
+                    dblUnoccupancySpanToSet = (int)(Math.Round(int.Parse(strUnOccCoolToSet) * 1.8)) + 32 - ((int)(Math.Round(int.Parse(strUnOccHeatToSet) * 1.8)) + 32);
                     intUnOccupancyToSet = ((int)(Math.Round(int.Parse(strUnOccCoolToSet) * 1.8)) + 32 + ((int)(Math.Round(int.Parse(strUnOccHeatToSet) * 1.8)) + 32)) / 2;
                 }
 
@@ -1321,7 +1321,7 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
                     intIsToDEnabled_DB = 1;
                 }
 
-                if (objDBComponent.UpdateNodeGroupSetPoint_DB(g_NodeGroupID, (int)intOccupancyToSet, (int)intUnOccupancyToSet, Session["UserID"].ToString(), intIsToDEnabled_DB, ref strErrMessage, (int)dblOccupancyHeatToSet, (int)dblUnoccupancyHeatToSet))
+                if (objDBComponent.UpdateNodeGroupSetPoint_DB(g_NodeGroupID, intOccupancyToSet, intUnOccupancyToSet, Session["UserID"].ToString(), intIsToDEnabled_DB, ref strErrMessage, (int)dblOccupancySpanToSet, (int)dblUnoccupancySpanToSet))
                 {
                     bResult = true;
                     objWPT_DisplayMessage.Message = "Successfully Updated.";
@@ -1340,10 +1340,10 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
             else if (strNodeGroupType == "WPT_DB_GROUP")
             {
                 int intIsToDEnabled_DB = 0;
-                double dblDBOccToSet = Double.Parse(WPT_DB_Occupied_Cool_Above_TextBox.Text) - Double.Parse(WPT_DB_Occupied_Heat_below_TextBox.Text);
-                double dblDBUnOccToSet = Double.Parse(WPT_DB_Unoccupied_Cool_Above_TextBox.Text) - Double.Parse(WPT_DB_Unoccupied_Heat_below_TextBox.Text);
-                double intDBOccupancyToSet = (int)(Math.Truncate((decimal.Parse(WPT_DB_Occupied_Cool_Above_TextBox.Text) + decimal.Parse(WPT_DB_Occupied_Heat_below_TextBox.Text)) / 2));
-                double intDBUnOccupancyToSet = (int)(Math.Truncate((decimal.Parse(WPT_DB_Unoccupied_Cool_Above_TextBox.Text) + decimal.Parse(WPT_DB_Unoccupied_Heat_below_TextBox.Text)) / 2));
+                double dblDBOccSpanToSet = Double.Parse(WPT_DB_Occupied_Cool_Above_TextBox.Text) - Double.Parse(WPT_DB_Occupied_Heat_below_TextBox.Text);
+                double dblDBUnOccSpanToSet = Double.Parse(WPT_DB_Unoccupied_Cool_Above_TextBox.Text) - Double.Parse(WPT_DB_Unoccupied_Heat_below_TextBox.Text);
+                int intDBOccupancyToSet = (int)(Math.Truncate((decimal.Parse(WPT_DB_Occupied_Cool_Above_TextBox.Text) + decimal.Parse(WPT_DB_Occupied_Heat_below_TextBox.Text)) / 2));
+                int intDBUnOccupancyToSet = (int)(Math.Truncate((decimal.Parse(WPT_DB_Unoccupied_Cool_Above_TextBox.Text) + decimal.Parse(WPT_DB_Unoccupied_Heat_below_TextBox.Text)) / 2));
                 double WPT_OccToSet = double.Parse(WPT_Occupied_Setpoint_TextBox.Text);
                 double WPT_UnOccToSet = double.Parse(WPT_Unoccupied_Setpoint_TextBox.Text);
 
@@ -1352,12 +1352,12 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
                 {
                     string strDBOccCoolToSet = WPT_DB_Occupied_Cool_Above_TextBox.Text;
                     string strDBOccHeatToSet = WPT_DB_Occupied_Heat_below_TextBox.Text;
-                    dblDBOccToSet = (int)(Math.Round(int.Parse(strDBOccCoolToSet) * 1.8)) + 32 - ((int)(Math.Round(int.Parse(strDBOccHeatToSet) * 1.8)) + 32);
+                    dblDBOccSpanToSet = (int)(Math.Round(int.Parse(strDBOccCoolToSet) * 1.8)) + 32 - ((int)(Math.Round(int.Parse(strDBOccHeatToSet) * 1.8)) + 32);
                     intDBOccupancyToSet = ((int)(Math.Round(int.Parse(strDBOccCoolToSet) * 1.8)) + 32 + ((int)(Math.Round(int.Parse(strDBOccHeatToSet) * 1.8)) + 32)) / 2;
 
                     string strDBUnOccCoolToSet = WPT_DB_Unoccupied_Cool_Above_TextBox.Text;
                     string strDBUnOccHeatToSet = WPT_DB_Unoccupied_Heat_below_TextBox.Text;
-                    dblDBUnOccToSet = (int)(Math.Round(int.Parse(strDBUnOccCoolToSet) * 1.8)) + 32 - ((int)(Math.Round(int.Parse(strDBUnOccHeatToSet) * 1.8)) + 32);
+                    dblDBUnOccSpanToSet = (int)(Math.Round(int.Parse(strDBUnOccCoolToSet) * 1.8)) + 32 - ((int)(Math.Round(int.Parse(strDBUnOccHeatToSet) * 1.8)) + 32);
                     intDBUnOccupancyToSet = ((int)(Math.Round(int.Parse(strDBUnOccCoolToSet) * 1.8)) + 32 + ((int)(Math.Round(int.Parse(strDBUnOccHeatToSet) * 1.8)) + 32)) / 2;
 
                     WPT_OccToSet = (int)(Math.Round(WPT_OccToSet * 1.8)) + 32;
@@ -1371,7 +1371,7 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
                 }
 
                 strErrMessage = "";
-                if (objDBComponent.UpdateNodeGroupSetPoint_Mixed(g_NodeGroupID, (int)WPT_OccToSet, (int)WPT_UnOccToSet, Session["UserID"].ToString(), intIsToDEnabled_DB, ref strErrMessage, (int)dblDBOccToSet, (int)dblDBUnOccToSet, (int)intDBOccupancyToSet, (int)intDBUnOccupancyToSet))
+                if (objDBComponent.UpdateNodeGroupSetPoint_Mixed(g_NodeGroupID, (int)WPT_OccToSet, (int)WPT_UnOccToSet, Session["UserID"].ToString(), intIsToDEnabled_DB, ref strErrMessage, (int)dblDBOccSpanToSet, (int)dblDBUnOccSpanToSet, intDBOccupancyToSet, intDBUnOccupancyToSet))
                 {
                     bResult = true;
                     objWPT_DisplayMessage.Message = "Successfully Updated.";
@@ -1395,12 +1395,12 @@ public partial class GroupInfo_Scheduler : System.Web.UI.UserControl
 
                 if (Session["TempUnitF"].ToString() == "0")
                 {
-                    int strOccupancy = 0;
-                    Int32.TryParse(txtOccupancy.Text, out strOccupancy);
-                    intOccupancyToSet = Int16.Parse(Convert.ToString(Math.Round((strOccupancy * 1.8) + 32)));
-                    int strUnOccupancy = 0;
-                    Int32.TryParse(txtUnOccupancy.Text, out strUnOccupancy);
-                    intUnOccupancyToSet = Int16.Parse(Convert.ToString(Math.Round((strUnOccupancy * 1.8) + 32)));
+                    int intOccupancy = 0;
+                    Int32.TryParse(txtOccupancy.Text, out intOccupancy);
+                    intOccupancyToSet = Int16.Parse(Convert.ToString(Math.Round((intOccupancy * 1.8) + 32)));
+                    int intUnOccupancy = 0;
+                    Int32.TryParse(txtUnOccupancy.Text, out intUnOccupancy);
+                    intUnOccupancyToSet = Int16.Parse(Convert.ToString(Math.Round((intUnOccupancy * 1.8) + 32)));
                 }
 
                 if (chkIsToDEnabled.Checked)
